@@ -82,9 +82,7 @@ public class canIgetsomebulletstonight : MonoBehaviour
         {
             GetComponentInParent<AvatarCom>().currentHealth += 10;
 
-            // The result of this Clamp is thrown away, so currentHealth itself is not limited
-            // here.
-            Mathf.Clamp(0, 500, (float)GetComponentInParent<AvatarCom>().currentHealth);
+            GetComponentInParent<AvatarCom>().currentHealth = Mathf.Clamp((float)GetComponentInParent<AvatarCom>().currentHealth, 0, 500);
 
         }
 

@@ -33,25 +33,19 @@ public class cooldownreductionarea : MonoBehaviour
                     // In state 2 this writes to runicTimer without the null check used above.
                     other.GetComponent<AvatarCom>().runicTimer.text = "";
                     Collider[] teams = Physics.OverlapSphere(transform.position, 3f);
-                    foreach (Collider C in teams)
+                    foreach (Collider C2 in teams)
                     {
-                        // The inner loop repeats over the whole overlap set once for every
-                        // collider found, so each avatar receives 3 × (number of colliders) per
-                        // entry.
-                        foreach (Collider C2 in teams)
+                        // Role 4 gets ammo through giveAmmo. Every other role is restocked
+                        // with stockAmmo.
+                        if(C2.GetComponent<AvatarCom>() != null && C2.GetComponent<AvatarCom>().myrole() != 4)
                         {
-                            // Role 4 gets ammo through giveAmmo. Every other role is restocked
-                            // with stockAmmo.
-                            if(C2.GetComponent<AvatarCom>() != null && C2.GetComponent<AvatarCom>().myrole() != 4)
-                            {
-                                C2.GetComponent<AvatarCom>().stockAmmo(3);
-                            }
-                            else if (C2.GetComponent<AvatarCom>() != null && C2.GetComponent<AvatarCom>().myrole() == 4)
-                            {
+                            C2.GetComponent<AvatarCom>().stockAmmo(3);
+                        }
+                        else if (C2.GetComponent<AvatarCom>() != null && C2.GetComponent<AvatarCom>().myrole() == 4)
+                        {
 
-                                C2.GetComponent<AvatarCom>().giveAmmo(3);
+                            C2.GetComponent<AvatarCom>().giveAmmo(3);
 
-                            }
                         }
                     }
                     break;

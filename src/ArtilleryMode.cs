@@ -1,0 +1,7 @@
+using UnityEngine;
+
+//Artillery players; cooldownreductionarea marks them while they stand in its zone.
+public class ArtilleryMode : MonoBehaviour
+{
+    public bool inZone;
+}
