@@ -28,7 +28,6 @@ public class RuneTests
         var main = Make.RuneWheel(true);
         var chosen = Make.Avatar("Front", -50, 0, 0);
         var other = Make.Avatar("Back", -60, 0, 1);
-        Host.Frame();
         Host.Run(10);
         var lit = main.powerunes.Single(r => ColourOf(r) == Color.green);
         Assert.All(main.powerunes, r => Assert.Equal(r == lit ? Color.red : Color.white, ColourOf(r.GetComponent<powerune>().myArm)));

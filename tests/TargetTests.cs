@@ -43,7 +43,7 @@ public class TargetTests
         Host.Frame();
         game.StartGame();
         Host.Run(15.1f);
-        Make.Thing("Bullet", target.transform.position.x, target.transform.position.z, 0.1f, "bullets").transform.position = target.transform.position;
+        Make.Thing("Bullet", 0, 0, 0.1f, "bullets").transform.position = target.transform.position;
         Host.Frame();
         Assert.Equal(0, game.boxhit);
     }
