@@ -86,6 +86,13 @@ public static class Make
         return (Add<sentry_detection>(Thing("Sentry range", x, 0, 10), ("Sentry", gun)), rail);
     }
 
+    // The Hitwitheverything minigame: its timer, start star and a target within 100 units.
+    public static targetpractice TargetPractice()
+    {
+        var game = Add<lmao>(Thing("Hitwitheverything", 0, 0), ("Star", Thing("Star", 0, 0)), ("Timer", Text()));
+        return Add<targetpractice>(Thing("Target", 0, 0, 0.5f), ("ragne", 100), ("lul", game));
+    }
+
     // The player presses a key during the next frame.
     public static void Press(KeyCode key)
     {

@@ -174,9 +174,8 @@ public static class Program
 
     static void Targets()
     {
-        var star = Make.Thing("Star", 0, 0);
-        var game = Make.Add<lmao>(Make.Thing("Hitwitheverything", 0, 0), ("Star", star), ("Timer", Make.Text()));
-        var target = Make.Add<targetpractice>(Make.Thing("Target", 0, 0, 0.5f), ("ragne", 10), ("lul", game));
+        var target = Make.TargetPractice();
+        var (game, star) = (target.lul, target.lul.Star);
         var bullet = Make.Thing("Bullet", 1000, 0, 0.1f, "bullets");
         Host.Frame();
         game.StartGame();

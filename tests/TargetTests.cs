@@ -8,9 +8,8 @@ public class TargetTests
     [Fact]
     public void Targets_count_hits_for_15_s_then_show_the_score_and_the_star()
     {
-        var star = Make.Thing("Star", 0, 0);
-        var game = Make.Add<lmao>(Make.Thing("Game", 0, 0), ("Star", star), ("Timer", Make.Text()));
-        var target = Make.Add<targetpractice>(Make.Thing("Target", 0, 0, 0.5f), ("ragne", 100), ("lul", game));
+        var target = Make.TargetPractice();
+        var (game, star) = (target.lul, target.lul.Star);
         var bullet = Make.Thing("Bullet", 1000, 0, 0.1f, "bullets");
         Host.Frame();
         game.StartGame();
@@ -38,8 +37,8 @@ public class TargetTests
     [Fact]
     public void Hits_after_the_timer_do_not_count()
     {
-        var game = Make.Add<lmao>(Make.Thing("Game", 0, 0), ("Star", Make.Thing("Star", 0, 0)), ("Timer", Make.Text()));
-        var target = Make.Add<targetpractice>(Make.Thing("Target", 0, 0, 0.5f), ("ragne", 100), ("lul", game));
+        var target = Make.TargetPractice();
+        var game = target.lul;
         Host.Frame();
         game.StartGame();
         Host.Run(15.1f);
