@@ -86,11 +86,11 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours() => objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        internal static IEnumerable<T> Live<T>() where T : MonoBehaviour => Behaviours().OfType<T>().Where(b => b.live).ToList();
+        internal static List<T> Live<T>() where T : MonoBehaviour => Behaviours().OfType<T>().Where(b => b.live).ToList();
 
-        internal static IEnumerable<Collider> Colliders() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider>()).ToList();
+        internal static List<Collider> Colliders() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider>()).ToList();
 
         static void Broadcast(string message)
         {
@@ -104,7 +104,7 @@ namespace UnityEngine
         // both objects; a pair with a destroyed side is dropped without a message.
         static void Triggers()
         {
-            var colliders = Colliders().ToList();
+            var colliders = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {

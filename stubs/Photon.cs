@@ -127,7 +127,7 @@ namespace Photon.Pun
             CurrentRoom = room;
         }
 
-        static void Callbacks(Action<MonoBehaviourPunCallbacks> send) => Host.Live<MonoBehaviourPunCallbacks>().ToList().ForEach(send);
+        static void Callbacks(Action<MonoBehaviourPunCallbacks> send) => Host.Live<MonoBehaviourPunCallbacks>().ForEach(send);
 
         internal static void Reset()
         {
