@@ -34,11 +34,12 @@ public class canIgetsomebulletstonight : MonoBehaviour
     {
         if(Input.GetKeyDown(KeyCode.U)&&NearPlayer)
         {
-            // The spawned cube exists on every client and is removed 0.3 s later. Because the
-            // check sits in FixedUpdate, presses that land between physics steps can be missed.
+            // The spawned cube exists on every client and is removed from all of them 0.3 s later.
+            // Because the check sits in FixedUpdate, presses that land between physics steps can be
+            // missed.
             TransferCube = PhotonNetwork.Instantiate("Cube", transform.position, transform.rotation, 0);
 
-            Destroy(TransferCube, 0.3f);
+            StartCoroutine(DestroyCube(TransferCube));
         }
 
     }
@@ -66,8 +67,17 @@ public class canIgetsomebulletstonight : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        GetComponentInParent<AvatarCom>().Gametext.text = "";
-        NearPlayer = false;
+        if (other.tag == "Avatar")
+        {
+            GetComponentInParent<AvatarCom>().Gametext.text = "";
+            NearPlayer = false;
+        }
+    }
+
+    IEnumerator DestroyCube(GameObject cube)
+    {
+        yield return new WaitForSeconds(0.3f);
+        PhotonNetwork.Destroy(cube);
     }
 
     /// <summary>

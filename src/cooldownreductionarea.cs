@@ -30,8 +30,10 @@ public class cooldownreductionarea : MonoBehaviour
                     }
                     break;
                 case 2:
-                    // In state 2 this writes to runicTimer without the null check used above.
-                    other.GetComponent<AvatarCom>().runicTimer.text = "";
+                    if (other.GetComponent<AvatarCom>().runicTimer != null)
+                    {
+                        other.GetComponent<AvatarCom>().runicTimer.text = "";
+                    }
                     Collider[] teams = Physics.OverlapSphere(transform.position, 3f);
                     foreach (Collider C2 in teams)
                     {

@@ -30,11 +30,10 @@ public class powerunemain : MonoBehaviour
     void Start()
     {
         numhit = 0;
-        // PV is assigned only on the master client, so the RPC calls in this class need a non-null
-        // PV on any other client.
+        // Every client sends the RPCs in this class, so PV is assigned on all of them.
+        PV = GetComponent<PhotonView>();
         if (PhotonNetwork.IsMasterClient)
         {
-            PV = GetComponent<PhotonView>();
             // The int overload excludes the upper bound, so the first pick is 0 to 3 and never the
             // fifth rune.
             selectedrune = Random.Range(0, 4);
@@ -58,7 +57,7 @@ public class powerunemain : MonoBehaviour
     void Update()
     {
         // Pressing N sets the count straight to the trigger value.
-        if(Input.GetKey(KeyCode.N))
+        if(Input.GetKeyDown(KeyCode.N))
         {
             numhit = 5;
         }
@@ -133,9 +132,11 @@ public class powerunemain : MonoBehaviour
         yield return new WaitForSeconds(60);
         for (int i = 0;i < doubleTeam.Length;i++)
         {
-            // This reads AvatarCom without a null check, although the loop above allowed for
-            // tagged objects without one.
-            doubleTeam[i].GetComponent<AvatarCom>().doubledamage = false;
+            // Avatars destroyed since, and tagged objects without AvatarCom, are skipped.
+            if (doubleTeam[i] != null && doubleTeam[i].GetComponent<AvatarCom>() != null)
+            {
+                doubleTeam[i].GetComponent<AvatarCom>().doubledamage = false;
+            }
         }
         Debug.Log("Ad revereted");
         StopCoroutine("DoubleADTimer");

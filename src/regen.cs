@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Photon.Pun;
 
 //used in gold mine map for regen zone
 public class regen : MonoBehaviour
@@ -54,10 +55,10 @@ public class regen : MonoBehaviour
             return;
         }
         other.GetComponent<AvatarCom>().closetoregen(true);
-        // Only roles 1 and 5 can refill here, by pressing O.
+        // Only roles 1 and 5 can refill their own avatar here, by pressing O.
         if(other.GetComponent<AvatarSetup>().returnchra() == 1 || other.GetComponent<AvatarSetup>().returnchra() == 5)
         {
-            if (Input.GetKeyDown(KeyCode.O))
+            if (Input.GetKeyDown(KeyCode.O) && other.GetComponent<PhotonView>().IsMine)
             {
                 if (filled == false)
                 {
@@ -74,11 +75,12 @@ public class regen : MonoBehaviour
     IEnumerator Healwait(Collider other)
     {
         // Adds 5% of maxHP every 0.5 s until health reaches max. For example, maxHP 200 heals 10
-        // per tick, which is full from 100 in 5 s. The last tick can go over max.
+        // per tick, which is full from 100 in 5 s. The last tick stops at max.
         while (other.GetComponent<AvatarCom>().currentHealth < other.GetComponent<AvatarSetup>().maxHP)
         {
             double healamout = other.GetComponent<AvatarSetup>().maxHP * 0.05f;
             other.GetComponent<AvatarCom>().currentHealth += healamout;
+            other.GetComponent<AvatarCom>().currentHealth = Mathf.Clamp((float)other.GetComponent<AvatarCom>().currentHealth, 0, other.GetComponent<AvatarSetup>().maxHP);
 
             yield return new WaitForSeconds(.5f);
         }

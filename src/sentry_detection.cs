@@ -32,8 +32,12 @@ public class sentry_detection : MonoBehaviour
 
                 foreach (GameObject player in Players)
                 {
-
-
+                    // A destroyed player is taken as the one to handle, so it is dropped below.
+                    if (player == null)
+                    {
+                        closestPlayer = Players.IndexOf(player);
+                        break;
+                    }
 
                     // Distance is never negative, so the Abs has no effect.
                     float Dis = Mathf.Abs(Vector3.Distance(player.transform.position, Sentry.transform.position));
@@ -51,7 +55,7 @@ public class sentry_detection : MonoBehaviour
             }
             // A destroyed player makes the UnityEngine.Object comparison come out equal to null.
             // That entry is dropped here and the sentry pauses for the frame.
-            if (Players[closestPlayer].transform != null)
+            if (Players[closestPlayer] != null)
             {
                 Sentry.GetComponent<betterrailscript>().bulletorg.LookAt(Players[closestPlayer].transform);
                 Sentry.GetComponent<betterrailscript>().Shoot(true);

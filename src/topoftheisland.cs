@@ -38,9 +38,9 @@ public class topoftheisland : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        // There is no role check here, so any collider staying in the zone while U is pressed
-        // starts a coroutine, with one per stay call.
-        if (Input.GetKeyDown(KeyCode.U))
+        // Only role 4 avatars staying in the zone while U is pressed start a coroutine, with one
+        // per stay call.
+        if (Input.GetKeyDown(KeyCode.U)&&other.GetComponent<AvatarCom>() != null&&other.GetComponent<AvatarCom>().myrole() == 4)
         {
 
             StartCoroutine(("GiveBullets"),(other));
@@ -62,12 +62,12 @@ public class topoftheisland : MonoBehaviour
         {
             other.GetComponent<AvatarCom>().runicTimer.text = "";
             other.GetComponent<AvatarCom>().Gametext.text = "";
-        }
 
-        // This string stops every GiveBullets running on this object, not only the one for the
-        // collider that left.
-        StopCoroutine("GiveBullets");
-        Started = false;
+            // This string stops every GiveBullets running on this object, not only the one for the
+            // collider that left.
+            StopCoroutine("GiveBullets");
+            Started = false;
+        }
     }
 
     IEnumerator GiveBullets(Collider other)
@@ -77,8 +77,9 @@ public class topoftheisland : MonoBehaviour
            
             Started = false;
 
-            // bulletsGiven is kept for the whole zone and never reset, so after three grants of 10
-            // ammo, 3 s apart, no one gets more.
+            // bulletsGiven is kept for the whole zone and reset as each grant starts, which then
+            // gives three times 10 ammo, 3 s apart.
+            bulletsGiven = 0;
             while (bulletsGiven < 30)
             {
 

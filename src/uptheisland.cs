@@ -35,10 +35,11 @@ public class uptheisland : MonoBehaviour
         {
             other.GetComponent<AvatarCom>().closenough(false);
             other.GetComponent<AvatarCom>().Gametext.text = "";
+
+            // Stopping the named coroutine ends every pending lift on this object, so one player
+            // leaving cancels the others too.
+            StopCoroutine("TakeFiveSeconds");
         }
-        // Stopping the named coroutine ends every pending lift on this object, so one player
-        // leaving cancels the others too.
-        StopCoroutine("TakeFiveSeconds");
     }
 
     IEnumerator TakeFiveSeconds(Collider other)

@@ -121,6 +121,9 @@ namespace Photon.Pun
             return clone;
         }
 
+        // With one client, destroying this copy removes the object for every player.
+        public static void Destroy(GameObject targetGo) => UnityEngine.Object.Destroy(targetGo);
+
         static void Join(Room room)
         {
             room.PlayerCount++;

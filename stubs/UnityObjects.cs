@@ -31,15 +31,20 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
 
         public string tag = "Untagged";
-        public readonly Transform transform;
+        readonly Transform ownTransform;
         public bool activeSelf { get; private set; } = true;
 
         public GameObject(string name)
         {
             this.name = name;
-            transform = AddComponent<Transform>();
+            ownTransform = AddComponent<Transform>();
             Host.objects.Add(this);
         }
+
+        // As in Unity, a destroyed object's transform and components can't be read: compare it with null first.
+        public Transform transform => Alive().ownTransform;
+
+        GameObject Alive() => destroyed ? throw new MissingReferenceException("The GameObject " + name + " has been destroyed") : this;
 
         public void SetActive(bool value) => activeSelf = value;
 
@@ -51,10 +56,15 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T GetComponent<T>() => Alive().components.OfType<T>().FirstOrDefault();
 
         public static GameObject[] FindGameObjectsWithTag(string tag) => Host.objects.Where(o => o.activeSelf && o.tag == tag).ToArray();
         public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Component : Object

@@ -44,19 +44,21 @@ public class ClashTests
     }
 
     [Fact]
-    public void Sentry_ignores_teammates_and_drops_a_destroyed_enemy()
+    public void Sentry_ignores_teammates_and_turns_from_a_destroyed_enemy_to_the_next()
     {
         var (detection, gun) = Make.Sentry(0, 0);
         Make.Avatar("Teammate", 3, 0, 0);
         var enemy = Make.Avatar("Enemy", 0, 5, 1);
+        var next = Make.Avatar("Next", 6, 1, 1);
         Host.Frame();
-        Assert.Equal(new[] { enemy.gameObject }, detection.Players);
+        Assert.Equal(new[] { enemy.gameObject, next.gameObject }, detection.Players);
 
         GameObject.Destroy(enemy.gameObject);
         Host.Frame();
         int shots = Host.Named("17mm(Clone)").Length;
         Host.Run(2);
-        Assert.Empty(detection.Players);
-        Assert.Equal(shots, Host.Named("17mm(Clone)").Length);
+        Assert.Equal(new[] { next.gameObject }, detection.Players);
+        Assert.Equal(1, gun.bulletorg.forward.x, 3);
+        Assert.True(Host.Named("17mm(Clone)").Length > shots);
     }
 }

@@ -31,6 +31,12 @@ public class GoldMineTests
         Host.Run(0.3f);
         Assert.Empty(Host.Named("Cube(Clone)"));
 
+        var bullet = Make.Thing("Bullet", 0.5f, 0, 0.1f);
+        Host.Frame();
+        Make.MoveTo(bullet.transform, 20, 0);
+        Make.Press(KeyCode.U);
+        Assert.Single(Host.Named("Cube(Clone)"));
+
         Make.MoveTo(other, 10, 0);
         Assert.Equal("", mine.Gametext.text);
     }
@@ -81,6 +87,7 @@ public class GoldMineTests
 
         Make.MoveTo(avatar, 0, 0);
         Make.Player(4);
+        avatar.runicTimer = null;
         Make.MoveTo(avatar, 10.5f, 0);
         Assert.Equal((3, 6), (avatar.ammo, other.ammo));
         Assert.Equal((3, 3), (avatar.bulletsToGive, other.bulletsToGive));
@@ -112,6 +119,8 @@ public class GoldMineTests
     [InlineData(4, 0)]
     public void Regen_zone_restocks_roles_1_and_5_once_5_s_after_O(int role, int ammo)
     {
+        var remote = Make.Avatar("Remote", 10, 0, 0);
+        remote.GetComponent<PhotonView>().IsMine = false;
         var avatar = Avatar(role);
         Make.Add<regen>(Make.Thing("Regen", 10, 0, 2));
         Make.MoveTo(avatar, 10, 0);
@@ -121,11 +130,11 @@ public class GoldMineTests
         Host.Run(0.2f);
         Make.Press(KeyCode.O);
         Host.Run(6);
-        Assert.Equal(ammo, avatar.ammo);
+        Assert.Equal((ammo, 0), (avatar.ammo, remote.ammo));
     }
 
     [Fact]
-    public void Island_top_gives_role_4_ten_every_3_s_up_to_30()
+    public void Island_top_gives_role_4_ten_every_3_s_up_to_30_on_each_visit()
     {
         var avatar = Avatar(4);
         Make.Add<topoftheisland>(Make.Thing("Top", 10, 0, 2));
@@ -141,14 +150,24 @@ public class GoldMineTests
 
         Make.MoveTo(avatar, 0, 0);
         Assert.Equal("", avatar.Gametext.text);
+
+        Make.MoveTo(avatar, 10, 0);
+        Make.Press(KeyCode.U);
+        Host.Run(10);
+        Assert.Equal(60, avatar.ammo);
     }
 
     [Fact]
-    public void Leaving_the_island_top_stops_the_bullets()
+    public void Island_top_ignores_other_roles_and_leaving_stops_the_bullets()
     {
-        var avatar = Avatar(4);
+        var avatar = Avatar(1);
         Make.Add<topoftheisland>(Make.Thing("Top", 10, 0, 2));
         Make.MoveTo(avatar, 10, 0);
+        Make.Press(KeyCode.U);
+        Host.Run(10);
+        Assert.Equal(0, avatar.ammo);
+
+        Make.Player(4);
         Make.Press(KeyCode.U);
         Make.MoveTo(avatar, 0, 0);
         Host.Run(10);

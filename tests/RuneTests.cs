@@ -71,6 +71,35 @@ public class RuneTests
     }
 
     [Fact]
+    public void Double_damage_ends_after_60_s_past_a_tagged_object_without_an_avatar_and_a_destroyed_avatar()
+    {
+        Make.RuneWheel(true);
+        Make.Avatar("Timer", -50, 0, 1);
+        Host.Frame();
+        Make.Thing("Decoy", -40, 0, 0, "Avatar");
+        var gone = Make.Avatar("Gone", -60, 0, 0);
+        var last = Make.Avatar("Last", -70, 0, 0);
+        Host.Frame();
+        Make.Press(KeyCode.N);
+        Assert.True(last.doubledamage);
+        GameObject.Destroy(gone.gameObject);
+        Host.Run(60);
+        Assert.False(last.doubledamage);
+    }
+
+    [Fact]
+    public void A_client_that_is_not_the_master_syncs_spin_mode_and_the_flash()
+    {
+        PhotonNetwork.LeaveRoom();
+        var main = Make.RuneWheel(true);
+        Make.Avatar("Avatar", -50, 0, 0);
+        Host.Run(0.5f);
+        Assert.Equal(1, main.GetComponent<spinbit>().spinmode);
+        Make.Press(KeyCode.N);
+        Assert.All(main.powerunes, r => Assert.Equal(Color.red, ColourOf(r)));
+    }
+
+    [Fact]
     public void Spin_mode_follows_the_match_timer()
     {
         var wheel = Make.RuneWheel(true).GetComponent<spinbit>();
