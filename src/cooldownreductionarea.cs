@@ -34,19 +34,19 @@ public class cooldownreductionarea : MonoBehaviour
                     {
                         other.GetComponent<AvatarCom>().runicTimer.text = "";
                     }
-                    Collider[] teams = Physics.OverlapSphere(transform.position, 3f);
-                    foreach (Collider C2 in teams)
+                    Collider[] nearby = Physics.OverlapSphere(transform.position, 3f);
+                    foreach (Collider near in nearby)
                     {
                         // Role 4 gets ammo through giveAmmo. Every other role is restocked
                         // with stockAmmo.
-                        if(C2.GetComponent<AvatarCom>() != null && C2.GetComponent<AvatarCom>().myrole() != 4)
+                        if(near.GetComponent<AvatarCom>() != null && near.GetComponent<AvatarCom>().myrole() != 4)
                         {
-                            C2.GetComponent<AvatarCom>().stockAmmo(3);
+                            near.GetComponent<AvatarCom>().stockAmmo(3);
                         }
-                        else if (C2.GetComponent<AvatarCom>() != null && C2.GetComponent<AvatarCom>().myrole() == 4)
+                        else if (near.GetComponent<AvatarCom>() != null && near.GetComponent<AvatarCom>().myrole() == 4)
                         {
 
-                            C2.GetComponent<AvatarCom>().giveAmmo(3);
+                            near.GetComponent<AvatarCom>().giveAmmo(3);
 
                         }
                     }

@@ -78,8 +78,8 @@ public class regen : MonoBehaviour
         // per tick, which is full from 100 in 5 s. The last tick stops at max.
         while (other.GetComponent<AvatarCom>().currentHealth < other.GetComponent<AvatarSetup>().maxHP)
         {
-            double healamout = other.GetComponent<AvatarSetup>().maxHP * 0.05f;
-            other.GetComponent<AvatarCom>().currentHealth += healamout;
+            double healAmount = other.GetComponent<AvatarSetup>().maxHP * 0.05f;
+            other.GetComponent<AvatarCom>().currentHealth += healAmount;
             other.GetComponent<AvatarCom>().currentHealth = Mathf.Clamp((float)other.GetComponent<AvatarCom>().currentHealth, 0, other.GetComponent<AvatarSetup>().maxHP);
 
             yield return new WaitForSeconds(.5f);

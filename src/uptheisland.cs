@@ -21,7 +21,7 @@ public class uptheisland : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.U))
             {
                 Debug.Log("You can you up nibba");
-                StartCoroutine(("TakeFiveSeconds"), (other));
+                StartCoroutine(("TakeSevenSeconds"), (other));
 
             }
         }
@@ -38,11 +38,11 @@ public class uptheisland : MonoBehaviour
 
             // Stopping the named coroutine ends every pending lift on this object, so one player
             // leaving cancels the others too.
-            StopCoroutine("TakeFiveSeconds");
+            StopCoroutine("TakeSevenSeconds");
         }
     }
 
-    IEnumerator TakeFiveSeconds(Collider other)
+    IEnumerator TakeSevenSeconds(Collider other)
     {
         other.GetComponent<AvatarCom>().Gametext.text = "Just imagine it's going up. \n Give it 7 seconds.";
 
@@ -52,7 +52,7 @@ public class uptheisland : MonoBehaviour
         yield return new WaitForSeconds(7);
         other.GetComponent<AvatarCom>().Gametext.text = "";
         other.transform.position = tops.position;
-        StopCoroutine("TakeFiveSeconds");
+        StopCoroutine("TakeSevenSeconds");
     }
 
 }
