@@ -179,17 +179,11 @@ public class powerunemain : MonoBehaviour
         {
             powerunes[selectedrune].GetComponent<powerune>().Pickone(0);
         }
-        string result = "";
-        foreach (GameObject G in powerunes)
-        {
-            result += " "+ G.GetComponent<powerune>().Returnhit();
-        }
             // Keeps drawing until it lands on a rune that has not been hit. If all five were hit
             // this would never end, but the numhit check stops the cycle first.
             do
             {
-                // The int overload already returns 0 to 4, so the rounding has no effect.
-                selectedrune = Mathf.RoundToInt(Random.Range(0, 5));
+                selectedrune = Random.Range(0, 5);
             } while (powerunes[selectedrune].GetComponent<powerune>().Returnhit());
         powerunes[selectedrune].GetComponent<powerune>().Pickone(1);
 
