@@ -55,7 +55,7 @@ public class canIgetsomebulletstonight : MonoBehaviour
         else if (other.gameObject.name == "17mm(Clone)")
         {
             // A hit from a 17mm bullet resets the out-of-combat timer that gates regen.
-            Regentimer = 0; ;
+            Regentimer = 0;
 
         }
     }

@@ -43,7 +43,7 @@ public class topoftheisland : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.U)&&other.GetComponent<AvatarCom>() != null&&other.GetComponent<AvatarCom>().myrole() == 4)
         {
 
-            StartCoroutine(("GiveBullets"),(other));
+            StartCoroutine("GiveBullets", other);
             other.GetComponent<AvatarCom>().Gametext.text = "Leave the area to stop getting bullets";
 
             Started = true;

@@ -21,7 +21,7 @@ public class uptheisland : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.U))
             {
                 Debug.Log("You can you up nibba");
-                StartCoroutine(("TakeSevenSeconds"), (other));
+                StartCoroutine("TakeSevenSeconds", other);
 
             }
         }
